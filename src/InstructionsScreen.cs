@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class InstructionsScreen : UIScreen {
+
+    public void PlayBtnCliked() {
+        Game.Manager.uiScreens_controller.OpenLessonsScreen();
+    }
+}
