@@ -12,7 +12,7 @@ public class InGameInstructions : MonoBehaviour {
     }
 
 
-    public void ShowInstruction(int instruction_index, UnityAction callback) {
+    public void ShowInstruction(int instruction_index, UnityAction callback = null) {
 
         cur_instruction = instruction_index;
         callback_onClose = callback;

@@ -13,7 +13,7 @@ public class PawnsUI : UnityEngine.MonoBehaviour
     public float cardSpace;
     [UnityEngine.Tooltip("The min height a card could have after it is rotated")]
     public float minHeight;
-    private void Awake()
+    private void Start()
     {
         this.token.SetActive(false);
         this.character_dictionary = new System.Collections.Generic.Dictionary<Enumerations.eCharacter, int>();

@@ -156,7 +156,7 @@ public class QuestionWindow : UnityEngine.MonoBehaviour
         }
     }
 
-    private void CloseButtonClicked()
+    public void CloseButtonClicked()
     {
         this.window.SetActive(false);
         Game.Manager.game_state.AfterQuestionAnswered(this.is_correct);
