@@ -442,7 +442,9 @@ public static class Scenes
         deck.questions = questions;
         deck.highlight = UI("Highlight", button.gameObject);
         button.onClick.AddListener(deck.DrawCardAnimation);
-        Add<CardDeckUI>(button.gameObject).questions_deck = questions;
+        // The stack under the top card; it goes once one card or none is left.
+        GameObject stack = Mark("Stack", button.gameObject);
+        Add<CardDeckUI>(stack).questions_deck = questions;
         return deck;
     }
 
