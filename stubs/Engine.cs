@@ -35,7 +35,7 @@ namespace UnityEngine
         static readonly Dictionary<int, Tuple<string, Action>> scenes = new Dictionary<int, Tuple<string, Action>>();
         static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
         static readonly List<Object> doomed = new List<Object>();
-        static int building, frame_count, pending_scene = -1;
+        static int building, pending_scene = -1;
         static List<Component> fresh = new List<Component>();
 
         public static void RegisterScene(int buildIndex, string name, Action build) { scenes[buildIndex] = Tuple.Create(name, build); }
@@ -81,7 +81,7 @@ namespace UnityEngine
         }
 
         // Runs a callback from outside the player loop as Unity would: an exception is logged.
-        public static void Guard(Action action)
+        internal static void Guard(Action action)
         {
             try { action(); }
             catch (Exception e) { LogException(e); }
@@ -211,11 +211,6 @@ namespace UnityEngine
         /*------------------ SCENES ------------------*/
         internal static void RequestScene(int buildIndex) { pending_scene = buildIndex; }
 
-        internal static int SceneIndex(string name)
-        {
-            return scenes.First(s => s.Value.Item1 == name).Key;
-        }
-
         // Loads a scene at once, as the player does for the first scene.
         public static void LoadScene(int buildIndex)
         {
@@ -237,7 +232,6 @@ namespace UnityEngine
 
         public static void Step()
         {
-            frame_count++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
 
@@ -261,7 +255,7 @@ namespace UnityEngine
         }
 
         // True while a Start, a tween, a one-shot Invoke, a coroutine or a scene load is pending.
-        public static bool Busy
+        static bool Busy
         {
             get
             {

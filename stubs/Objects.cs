@@ -32,7 +32,6 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) { Engine.Keep(target); }
 
         public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Engine.Instantiate(original, position, rotation);
@@ -87,13 +86,11 @@ namespace UnityEngine
             return c;
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component
         {
-            Component c = Attach(type);
+            Component c = Attach(typeof(T));
             Engine.Added(c);
-            return c;
+            return (T)c;
         }
 
         public T GetComponent<T>()
@@ -143,8 +140,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetParent(Transform p) { parent = p; }
-
         public Vector3 position
         {
             get { return parent_t == null ? localPosition : parent_t.position + localPosition; }
@@ -162,9 +157,6 @@ namespace UnityEngine
             get { return new Quaternion(eulerAngles); }
             set { eulerAngles = value.eulerAngles; }
         }
-
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         // Finds a descendant by a name or an "a/b" path of names.
         public Transform FindChild(string path)

@@ -209,7 +209,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
         public Material material { get; set; }
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
@@ -236,7 +235,6 @@ namespace UnityEngine
     {
         public float volume { get; set; } = 1f;
         public bool isPlaying { get; private set; }
-        public AudioClip clip { get; set; }
 
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }

@@ -48,7 +48,6 @@ namespace UnityEngine.SceneManagement
 
         // Takes effect at the end of the frame, as in Unity.
         public static void LoadScene(int sceneBuildIndex) { Engine.RequestScene(sceneBuildIndex); }
-        public static void LoadScene(string sceneName) { Engine.RequestScene(Engine.SceneIndex(sceneName)); }
 
         internal static void Loaded(Scene scene, LoadSceneMode mode)
         {
