@@ -10,12 +10,11 @@ public class EventCardTests : HostTest
 {
     static readonly List<C> All = new List<C> { C.Kelly, C.Scott, C.SilverHorse, C.Spooky };
 
+    static readonly FieldInfo CurrentCard = typeof(EventCardsManager).GetField("curEvent", BindingFlags.NonPublic | BindingFlags.Instance);
+
     static EventCardsManager Deck { get { return Game.Manager.eventCards_manager; } }
 
-    static void Draw(EventCard card)
-    {
-        typeof(EventCardsManager).GetField("curEvent", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Deck, card);
-    }
+    static void Draw(EventCard card) { CurrentCard.SetValue(Deck, card); }
 
     [Fact]
     public void AMissedTurnShadesTheCardAndSkipsThePawnNextRound()
@@ -130,11 +129,10 @@ public class EventCardTests : HostTest
     {
         StartGame();
         HashSet<EventCard> drawn = new HashSet<EventCard>();
-        FieldInfo current = typeof(EventCardsManager).GetField("curEvent", BindingFlags.NonPublic | BindingFlags.Instance);
         for (int i = 0; i < 25; i++)
         {
             Deck.DrawAnAventCard();
-            Assert.True(drawn.Add((EventCard)current.GetValue(Deck)));
+            Assert.True(drawn.Add((EventCard)CurrentCard.GetValue(Deck)));
         }
         Assert.Equal("0", Text("Counters/Events"));
         Run("wait 1");

@@ -52,7 +52,7 @@ public class GameTests : HostTest
         Run("click QuestionDeck");
         Assert.Equal("It is silverhorse's turn.", Text("CharacterPlaying"));
         Assert.Equal("29", Text("Counters/Questions"));
-        string right = Game.Manager.text_data_controller.GetLocalizedQuestions().First(q => q.question_text == Text("Window/Question")).answers.First(a => a.is_correct).answer_text;
+        string right = RightAnswer();
         List<GameObject> buttons = Enumerable.Range(1, 4).Select(i => Find("Answer (" + i + ")")).ToList();
         GameObject wrong = buttons.First(b => Text(b.name + "/Text") != right);
         Run("click " + wrong.name);

@@ -49,13 +49,19 @@ public abstract class HostTest : IDisposable
         Run("click Instruction (1)/CloseButton");
     }
 
+    // The right answer's text to the question the window shows, from the lesson's data.
+    protected string RightAnswer()
+    {
+        string question = Text("Window/Question");
+        return Game.Manager.text_data_controller.GetLocalizedQuestions()
+            .First(q => q.question_text == question).answers.First(a => a.is_correct).answer_text;
+    }
+
     // Draws a question and answers it right or wrong, then closes the window.
     protected void Answer(bool right)
     {
         Run("click QuestionDeck");
-        string question = Text("Window/Question");
-        string answer = Game.Manager.text_data_controller.GetLocalizedQuestions()
-            .First(q => q.question_text == question).answers.First(a => a.is_correct).answer_text;
+        string answer = RightAnswer();
         GameObject button = Enumerable.Range(1, 4).Select(i => Find("Answer (" + i + ")"))
             .First(b => (Text(b.name + "/Text") == answer) == right);
         Run("click " + button.name, "click Window/CloseButton");
