@@ -26,7 +26,8 @@ public class Kelly : CharacterBehaviour
 				if (is_ability_on == true)
 				{
 					is_ability_on = false;
-					Game.Manager.pawn_manager.GetSpecificCharacter(Enumerations.eCharacter.Spooky).CalculateMaxMovement();
+					CharacterBehaviour spooky = Game.Manager.pawn_manager.GetSpecificCharacter(Enumerations.eCharacter.Spooky);
+					if (spooky != null) { spooky.CalculateMaxMovement(); }
 				}
 				return;
 			}
@@ -34,7 +35,8 @@ public class Kelly : CharacterBehaviour
 		if(is_ability_on == false)					
 			{
 			is_ability_on = true;
-			Game.Manager.pawn_manager.GetSpecificCharacter(Enumerations.eCharacter.Spooky).CalculateMaxMovement();
+			CharacterBehaviour spooky = Game.Manager.pawn_manager.GetSpecificCharacter(Enumerations.eCharacter.Spooky);
+			if (spooky != null) { spooky.CalculateMaxMovement(); }
 			}
 	}
 

@@ -12,6 +12,7 @@ public class PlayerSelectBtn : GenericButton {
     public GameObject check;
 
     private void Start() {
+        selected = (character_represented == Enumerations.eCharacter.Spooky);
         if (character_represented != Enumerations.eCharacter.Spooky)
             this.UnHighlightButton();
 

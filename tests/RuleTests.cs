@@ -62,6 +62,30 @@ public class RuleTests : HostTest
     }
 
     [Fact]
+    public void OneClickLeavesSpookyOutAndKellysZoneStillPassesTheTurn()
+    {
+        Program.Start("");
+        Run("click PlayButton", "click Lesson (4)", "click Kelly", "click Scott", "click Spooky", "click StartButton");
+        Assert.Equal(new[] { C.Kelly, C.Scott }, Game.Manager.GetCharacterList());
+        Assert.False(Shown("SpookyCard"));
+        Run("click Instruction (1)/CloseButton");
+        foreach (int from in new[] { 18, 24 })
+        {
+            if (Current.characterName != C.Kelly) Answer(false);
+            Pawns.GetCurrentPlayer().SetPawnOnTile(from);
+            Answer(true);
+            Run("click SpinButton");
+            Run("click Instruction (2)/CloseButton");
+            Tile target = Find("tile (" + (from + 2) + ")").GetComponent<Tile>();
+            target.RemoveEventOnTile();
+            Run("click " + target.name);
+            Assert.Equal(from == 18, ((Kelly)Character(C.Kelly)).IsAbilityActive());
+            Assert.Equal(C.Scott, Current.characterName);
+        }
+        Assert.DoesNotContain(log, l => l.StartsWith("[exception]"));
+    }
+
+    [Fact]
     public void EventManagerCallsOnlyTheListenersStillListening()
     {
         int first = 0, second = 0;
