@@ -55,9 +55,10 @@ public static class Program
                 Engine.RunFor(float.Parse(argument, CultureInfo.InvariantCulture));
                 break;
             case "look":
+                GameObject seen = argument == "" ? null : Engine.Find(argument);
                 if (argument == "") LookAll();
-                else if (Engine.Find(argument) == null) Say("nothing at '" + argument + "'");
-                else LookAt(Engine.Find(argument), "");
+                else if (seen == null) Say("nothing at '" + argument + "'");
+                else LookAt(seen, "");
                 return;
             default:
                 Say("commands: click NAME, hover NAME, leave NAME, key KEY [SECONDS], wait SECONDS, look [NAME], quit");

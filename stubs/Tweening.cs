@@ -30,11 +30,6 @@ namespace DG.Tweening
             return t;
         }
 
-        internal static Tween Start(UnityEngine.Object target, Func<float[]> getter, Action<float[]> setter, float[] endValue, float duration)
-        {
-            return Start<Tweener>(target, getter, setter, endValue, duration);
-        }
-
         float[] Lerp(float part)
         {
             float[] v = new float[end_value.Length];

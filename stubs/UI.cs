@@ -74,7 +74,7 @@ namespace UnityEngine.UI
 
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
-            DG.Tweening.Tween.Start(this, () => new[] { this.alpha }, v => this.alpha = v[0], new[] { alpha }, duration);
+            DG.Tweening.Tween.Start<DG.Tweening.Tweener>(this, () => new[] { this.alpha }, v => this.alpha = v[0], new[] { alpha }, duration);
         }
     }
 

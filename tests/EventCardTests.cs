@@ -16,20 +16,22 @@ public class EventCardTests : HostTest
 
     static void Draw(EventCard card) { CurrentCard.SetValue(Deck, card); }
 
+    static float Shading(string card) { return Engine.Find(card).GetComponent<UnityEngine.UI.Image>().material.floats["_EffectAmount"]; }
+
     [Fact]
     public void AMissedTurnShadesTheCardAndSkipsThePawnNextRound()
     {
         StartGame();
         new MissTurn(null, false, 3, 1).ActivateEvent();
         Run("wait 1");
-        Assert.Equal(1f, Find("SilverHorseCard").GetComponent<UnityEngine.UI.Image>().material.floats["_EffectAmount"]);
+        Assert.Equal(1f, Shading("SilverHorseCard"));
         Assert.Equal(C.Spooky, Current.characterName);
         Answer(false);
         Answer(false);
         Answer(false);
         Assert.Equal("2/10", Text("Counters/Rounds"));
         Assert.Equal(C.Spooky, Current.characterName);
-        Assert.Equal(0f, Find("SilverHorseCard").GetComponent<UnityEngine.UI.Image>().material.floats["_EffectAmount"]);
+        Assert.Equal(0f, Shading("SilverHorseCard"));
     }
 
     [Fact]

@@ -12,8 +12,6 @@ public class GameTests : HostTest
 {
     static Vector3 Offset(C name) { return Engine.Find("Offsets/" + name).transform.localPosition; }
 
-    static float Shading(string card) { return Engine.Find(card).GetComponent<Image>().material.floats["_EffectAmount"]; }
-
     [Fact]
     public void SetUpLaysTheBoardPutsThePawnsInPlayOrderAndShowsTheCounters()
     {
