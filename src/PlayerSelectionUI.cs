@@ -46,6 +46,8 @@ public class PlayerSelectionUI : UIScreen {
             if (pair.Value == true)
                 chars.Add(pair.Key);
         }
+        if (chars.Count == 0)
+            return;
 
         Game.Manager.PlayersChosen(chars);
         Game.Manager.GoToGameScene();

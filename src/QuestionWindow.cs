@@ -53,7 +53,7 @@ public class QuestionWindow : UnityEngine.MonoBehaviour
             {
                 this.question.gameObject.SetActive(true);
             }
-            base.StartCoroutine("ILoadQuestionImage", q);
+            base.StartCoroutine("ILoadQuestionImage");
         }
         else
         {

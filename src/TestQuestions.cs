@@ -89,7 +89,7 @@ public class TestQuestions : MonoBehaviour
 		if (q.is_image == true) {
 			question.text = q.question_text;
 			if (q.question_text != string.Empty) { question.gameObject.SetActive (true); }
-			StartCoroutine ("ILoadQuestionImage", q);
+			StartCoroutine ("ILoadQuestionImage");
 		}
 
 		else

@@ -55,6 +55,9 @@ public class Tile : MonoBehaviour, IPointerClickHandler {
 
             case Enumerations.eTileType.eventTile:
             event_sprite.gameObject.SetActive(true);
+            Color shownColor = event_sprite.color;
+            shownColor.a = 1;
+            event_sprite.color = shownColor;
             break;
 
             case Enumerations.eTileType.goldPointTile:

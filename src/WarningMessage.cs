@@ -20,6 +20,7 @@ public class WarningMessage : UnityEngine.MonoBehaviour
 
     private void Confirmed()
     {
+        this.depthFx.EnableDepth(false);
         if (this.confirm_action != null)
         {
             this.confirm_action();

@@ -63,9 +63,16 @@ namespace UnityEngine
         {
             MethodInfo m = Method(owner.GetType(), name);
             if (m == null) return null;
+            int count = m.GetParameters().Length;
+            if (arg != null && count != 1)
+            {
+                // As Unity does, an argument is passed only to a method that takes one.
+                Log("[error] Failed to call function " + name + " of class " + owner.GetType().Name + ": it takes " + count + " parameters, not 1");
+                return null;
+            }
             try
             {
-                return m.Invoke(owner, m.GetParameters().Length == 1 ? new[] { arg } : null);
+                return m.Invoke(owner, count == 1 ? new[] { arg } : null);
             }
             catch (TargetInvocationException e)
             {

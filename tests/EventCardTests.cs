@@ -130,6 +130,7 @@ public class EventCardTests : HostTest
     public void TheDeckHoldsTwentyFiveCardsDrawnOnceEachAndThenItIsEmpty()
     {
         StartGame();
+        int eventTile = Enumerable.Range(1, Scenes.TileCount).First(i => Shown("tile (" + i + ")/EventSprite"));
         HashSet<EventCard> drawn = new HashSet<EventCard>();
         for (int i = 0; i < 25; i++)
         {
@@ -139,6 +140,9 @@ public class EventCardTests : HostTest
         Assert.Equal("0", Text("Counters/Events"));
         Run("wait 1");
         Assert.DoesNotContain(Enumerable.Range(1, Scenes.TileCount), i => Shown("tile (" + i + ")/EventSprite"));
+        // An event laid again on a cleared tile shows its marker.
+        Get<Tile>("tile (" + eventTile + ")").AddTileType(Enumerations.eTileType.eventTile);
+        Assert.Equal(1f, Get<SpriteRenderer>("tile (" + eventTile + ")/EventSprite").color.a);
         Assert.Equal(13, drawn.Count(c => c.IsPositiveEvent()));
         Deck.DrawAnAventCard();
         Assert.Contains("[error] There are no cards in the event list", log);

@@ -11,6 +11,10 @@ using C = Enumerations.eCharacter;
 public class GameTests : HostTest
 {
     static Vector3 Offset(C name) { return Engine.Find("Offsets/" + name).transform.localPosition; }
+    static List<QuestionData> QuestionDeck
+    {
+        get { return (List<QuestionData>)typeof(QuestionsManager).GetField("questions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game.Manager.questions_manager); }
+    }
 
     [Fact]
     public void SetUpLaysTheBoardPutsThePawnsInPlayOrderAndShowsTheCounters()
@@ -27,7 +31,7 @@ public class GameTests : HostTest
             Assert.Equal(Find("tile (1)").transform.position + Offset(name), Character(name).transform.position);
         Assert.Equal(C.SilverHorse, Current.characterName);
         Assert.Equal(new[] { "1/10", "0/5", "25", "30" }, new[] { "Rounds", "GoldPoints", "Events", "Questions" }.Select(c => Text("Counters/" + c)));
-        List<QuestionData> deck = (List<QuestionData>)typeof(QuestionsManager).GetField("questions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game.Manager.questions_manager);
+        List<QuestionData> deck = QuestionDeck;
         Assert.NotEqual(Game.Manager.text_data_controller.GetLocalizedQuestions(), deck);
         Assert.Equal(Game.Manager.text_data_controller.GetLocalizedQuestions().Count, deck.Distinct().Count());
         Assert.True(Shown("Instruction (1)"));
@@ -47,7 +51,11 @@ public class GameTests : HostTest
     public void AQuestionTurnMarksTheAnswersThenAWrongOnePassesTheTurnAndARightOneOpensTheSpin()
     {
         StartGame();
+        QuestionData image = QuestionDeck.First(q => q.is_image);
+        QuestionDeck.Remove(image);
+        QuestionDeck.Insert(0, image);
         Run("click QuestionDeck");
+        Assert.Equal("apples", Get<RawImage>("Window/QuestionImage").texture.name);
         Assert.Equal("It is silverhorse's turn.", Text("CharacterPlaying"));
         Assert.Equal("29", Text("Counters/Questions"));
         string right = RightAnswer();

@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using UnityEngine.PostProcessing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -85,7 +86,10 @@ public class MenuTests : HostTest
     public void StartOpensTheGameWithTheChosenLessonPlayersAndDifficulty()
     {
         Program.Start("");
-        Run("click PlayButton", "click Lesson (3)", "click Kelly", "click hardButton", "click StartButton");
+        Run("click PlayButton", "click Lesson (3)", "click Spooky", "click StartButton");
+        Assert.True(Shown("PlayerSelectionUI"));
+        Assert.DoesNotContain(log, line => line.StartsWith("[exception]"));
+        Run("click Spooky", "click Kelly", "click hardButton", "click StartButton");
         Assert.Equal(3, Game.Manager.GetSelectedLesson());
         Assert.Equal(new[] { Enumerations.eCharacter.Kelly, Enumerations.eCharacter.Spooky }, Game.Manager.GetCharacterList());
         Assert.Equal("1/8", Text("Counters/Rounds"));
@@ -111,5 +115,6 @@ public class MenuTests : HostTest
         Assert.False(Shown("WarningMessage") || Engine.QuitRequested);
         Run("click ExitButton", "click ConfirmButton");
         Assert.True(Engine.QuitRequested);
+        Assert.False(Get<PostProcessingBehaviour>("Main Camera").profile.depthOfField.enabled);
     }
 }
