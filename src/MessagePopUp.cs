@@ -7,6 +7,7 @@ public class MessagePopUp : UnityEngine.MonoBehaviour
 
     public void ShowMessage(string warningText, UnityEngine.Events.UnityAction confirmAction)
     {
+        this.confirm_button.onClick.RemoveListener(this.Confirmed);
         this.confirm_button.onClick.AddListener(this.Confirmed);
         this.portrait.SetCharacter(Game.Manager.pawn_manager.GetCurrentCharacter().characterName, false);
         this.description.text = warningText;
@@ -15,6 +16,7 @@ public class MessagePopUp : UnityEngine.MonoBehaviour
     }
     public void ShowSpookyFailedMessage(string warningText, UnityEngine.Events.UnityAction confirmAction)
     {
+        this.confirm_button.onClick.RemoveListener(this.Confirmed);
         this.confirm_button.onClick.AddListener(this.Confirmed);
         this.portrait.SetCharacter(Game.Manager.pawn_manager.GetCurrentCharacter().characterName, true);
         this.description.text = warningText;

@@ -70,7 +70,7 @@ public class Pawn : MonoBehaviour
 		transform.DOJump(locationToMoveTo, 0.5f, 1, 0.5f).SetEase(Ease.Linear).
 			OnComplete(OnReachedATile);
 
-		sprite_renderer.sortingOrder = -(int)(transform.position.y *100) ;
+		sprite_renderer.sortingOrder = -(int)(locationToMoveTo.y *100) ;
 		highlight_pawn_renderer.sortingOrder = sprite_renderer.sortingOrder +1;
 	}
 	

@@ -74,6 +74,7 @@ public class QuestionWindow : UnityEngine.MonoBehaviour
             UnityEngine.WWW www = new UnityEngine.WWW(imageDirectory);
             yield return www;
             www.LoadImageIntoTexture(texture);
+            www.Dispose();
         }
         else
         {

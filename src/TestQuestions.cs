@@ -20,7 +20,7 @@ public class TestQuestions : MonoBehaviour
 	bool is_correct;
 		Rect bounds;
 		string dataAsJson;
-		List < QuestionData > localized_question_data;
+		List < QuestionData > localized_question_data = new List < QuestionData >( );
 		int curQuestion;
 		
 		int lesson = 1;
@@ -117,6 +117,7 @@ public class TestQuestions : MonoBehaviour
 
 						//Set the texture in the www
 						www.LoadImageIntoTexture (texture);
+						www.Dispose ();
 				}
 
 				//If we don't have a special character (its on the harddrive)
@@ -211,6 +212,7 @@ public class TestQuestions : MonoBehaviour
 			
 			//Set our data_as_json to the text of the file in the www item
 			dataAsJson = www.text;
+			www.Dispose();
 		}
 			
 		else 

@@ -72,6 +72,7 @@ public class TextDataController : MonoBehaviour
 			
 			//Set our data_as_json to the text of the file in the www item
 			dataAsJson = www.text;
+			www.Dispose();
 		}
 			
 		else 
@@ -120,6 +121,7 @@ public class TextDataController : MonoBehaviour
 			
 			//Set our data_as_json to the text of the file in the www item
 			dataAsJson = www.text;
+			www.Dispose();
 		}
 			
 		else 

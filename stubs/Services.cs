@@ -171,6 +171,7 @@ namespace UnityEngine
         public WWW(string url) { this.url = url; }
         public string text { get { return File.ReadAllText(new Uri(url).LocalPath); } }
         public void LoadImageIntoTexture(Texture2D texture) { }
+        public void Dispose() { }
     }
 
     public class Shader : Object
