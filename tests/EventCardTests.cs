@@ -67,7 +67,7 @@ public class EventCardTests : HostTest
         Assert.True(Shown("BananaLoss"));
         new AffectGoldPointsNum(null, true, 7, 5).ActivateEvent();
         Assert.Equal("5/5", Text("Counters/GoldPoints"));
-        Assert.DoesNotContain(Enumerable.Range(1, Scenes.TileCount), i => Shown("tile (" + i + ")/GoldPoint"));
+        Assert.Empty(TilesShowing("GoldPoint"));
         Game.Manager.game_state.GotGoldPoint(1);
         Assert.Equal("5/5", Text("Counters/GoldPoints"));
     }
@@ -99,7 +99,7 @@ public class EventCardTests : HostTest
         Assert.True(Shown("SpinUI/SpinButton"));
         new OnlyGoodEvents(null, true, 12).ActivateEvent();
         Assert.Equal("13", Text("Counters/Events"));
-        Assert.True(Enumerable.Range(1, Scenes.TileCount).Where(i => Shown("tile (" + i + ")/EventSprite")).All(i => Shown("tile (" + i + ")/EventSprite/Glow")));
+        Assert.True(TilesShowing("EventSprite").All(i => Shown("tile (" + i + ")/EventSprite/Glow")));
     }
 
     [Fact]
@@ -130,7 +130,7 @@ public class EventCardTests : HostTest
     public void TheDeckHoldsTwentyFiveCardsDrawnOnceEachAndThenItIsEmpty()
     {
         StartGame();
-        int eventTile = Enumerable.Range(1, Scenes.TileCount).First(i => Shown("tile (" + i + ")/EventSprite"));
+        int eventTile = TilesShowing("EventSprite").First();
         HashSet<EventCard> drawn = new HashSet<EventCard>();
         for (int i = 0; i < 25; i++)
         {
@@ -139,7 +139,7 @@ public class EventCardTests : HostTest
         }
         Assert.Equal("0", Text("Counters/Events"));
         Run("wait 1");
-        Assert.DoesNotContain(Enumerable.Range(1, Scenes.TileCount), i => Shown("tile (" + i + ")/EventSprite"));
+        Assert.Empty(TilesShowing("EventSprite"));
         // An event laid again on a cleared tile shows its marker.
         Get<Tile>("tile (" + eventTile + ")").AddTileType(Enumerations.eTileType.eventTile);
         Assert.Equal(1f, Get<SpriteRenderer>("tile (" + eventTile + ")/EventSprite").color.a);

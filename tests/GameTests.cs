@@ -20,8 +20,8 @@ public class GameTests : HostTest
     public void SetUpLaysTheBoardPutsThePawnsInPlayOrderAndShowsTheCounters()
     {
         Program.Start("game");
-        List<int> gold = Enumerable.Range(1, Scenes.TileCount).Where(i => Shown("tile (" + i + ")/GoldPoint")).ToList();
-        List<int> events = Enumerable.Range(1, Scenes.TileCount).Where(i => Shown("tile (" + i + ")/EventSprite")).ToList();
+        List<int> gold = TilesShowing("GoldPoint");
+        List<int> events = TilesShowing("EventSprite");
         Assert.Equal(5, gold.Count);
         Assert.Equal(7, events.Count);
         Assert.Equal(2, gold.Intersect(events).Count());
@@ -51,9 +51,10 @@ public class GameTests : HostTest
     public void AQuestionTurnMarksTheAnswersThenAWrongOnePassesTheTurnAndARightOneOpensTheSpin()
     {
         StartGame();
-        QuestionData image = QuestionDeck.First(q => q.is_image);
-        QuestionDeck.Remove(image);
-        QuestionDeck.Insert(0, image);
+        List<QuestionData> deck = QuestionDeck;
+        QuestionData image = deck.First(q => q.is_image);
+        deck.Remove(image);
+        deck.Insert(0, image);
         Run("click QuestionDeck");
         Assert.Equal("apples", Get<RawImage>("Window/QuestionImage").texture.name);
         Assert.Equal("It is silverhorse's turn.", Text("CharacterPlaying"));

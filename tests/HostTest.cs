@@ -37,6 +37,8 @@ public abstract class HostTest : IDisposable
     protected T Get<T>(string name) { return Find(name).GetComponent<T>(); }
     protected string Text(string name) { return Get<TMP_Text>(name).text; }
     protected bool Shown(string name) { return Find(name) != null; }
+    // The numbers of the tiles whose child so named is shown.
+    protected List<int> TilesShowing(string child) { return Enumerable.Range(1, Scenes.TileCount).Where(i => Shown("tile (" + i + ")/" + child)).ToList(); }
 
     protected static PawnManager Pawns { get { return Game.Manager.pawn_manager; } }
     protected static CharacterBehaviour Current { get { return Pawns.GetCurrentCharacter(); } }
