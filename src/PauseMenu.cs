@@ -80,9 +80,9 @@ public class PauseMenu : UnityEngine.MonoBehaviour
         UnityEngine.Events.UnityAction cancelAction = null;
         if (this.is_on)
         {
-            cancelAction = new UnityEngine.Events.UnityAction(this.OpenPauseMenu);
+            cancelAction = this.OpenPauseMenu;
         }
-        this.wanring_message.ShowWarning(Game.Manager.text_data_controller.GetLocalizedValue("warning_exit_popUp"), new UnityEngine.Events.UnityAction(Game.Manager.ExitGame), cancelAction);
+        this.wanring_message.ShowWarning(Game.Manager.text_data_controller.GetLocalizedValue("warning_exit_popUp"), Game.Manager.ExitGame, cancelAction);
     }
 
     public void WarningMainMenuMessage()
@@ -90,9 +90,9 @@ public class PauseMenu : UnityEngine.MonoBehaviour
         UnityEngine.Events.UnityAction cancelAction = null;
         if (this.is_on)
         {
-            cancelAction = new UnityEngine.Events.UnityAction(this.OpenPauseMenu);
+            cancelAction = this.OpenPauseMenu;
         }
-        this.wanring_message.ShowWarning(Game.Manager.text_data_controller.GetLocalizedValue("warning_mainMenu_popUp"), new UnityEngine.Events.UnityAction(Game.Manager.GoToMenuScene), cancelAction);
+        this.wanring_message.ShowWarning(Game.Manager.text_data_controller.GetLocalizedValue("warning_mainMenu_popUp"), Game.Manager.GoToMenuScene, cancelAction);
     }
 
     public void WarningRestartMessage()
@@ -100,8 +100,8 @@ public class PauseMenu : UnityEngine.MonoBehaviour
         UnityEngine.Events.UnityAction cancelAction = null;
         if (this.is_on)
         {
-            cancelAction = new UnityEngine.Events.UnityAction(this.OpenPauseMenu);
+            cancelAction = this.OpenPauseMenu;
         }
-        this.wanring_message.ShowWarning(Game.Manager.text_data_controller.GetLocalizedValue("warning_restart_popUp"), new UnityEngine.Events.UnityAction(Game.Manager.RestartGame), cancelAction);
+        this.wanring_message.ShowWarning(Game.Manager.text_data_controller.GetLocalizedValue("warning_restart_popUp"), Game.Manager.RestartGame, cancelAction);
     }
 }

@@ -51,11 +51,11 @@ public class PawnsUI : UnityEngine.MonoBehaviour
 
     private void ArrangeCardsInSpace()
     {
-        float num = this.cardSpace * (float)this.player_icons.Count;
+        float num = this.cardSpace * this.player_icons.Count;
         UnityEngine.Vector3 a = new UnityEngine.Vector3(-num / 2f + this.cardSpace / 2f, 0f, 0f);
         for (int i = 0; i < this.player_icons.Count; i++)
         {
-            this.player_icons[i].transform.localPosition = a + new UnityEngine.Vector3(this.cardSpace * (float)i, 0f, 0f);
+            this.player_icons[i].transform.localPosition = a + new UnityEngine.Vector3(this.cardSpace * i, 0f, 0f);
             this.player_icons[i].FixRotationAndPosition(this.target);
             this.player_icons[i].StartGlowCard(false);
         }

@@ -90,7 +90,7 @@ public class QuestionWindow : UnityEngine.MonoBehaviour
     {
         float num = 0f;
         float num2 = 0f;
-        float num3 = (float)this.questionImage.texture.width / (float)this.questionImage.texture.height;
+        float num3 = (float)this.questionImage.texture.width / this.questionImage.texture.height;
         num2 = this.bounds.height;
         num = num2 * num3;
         if (num > this.bounds.width)

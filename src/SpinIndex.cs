@@ -12,7 +12,7 @@ public class SpinIndex : UnityEngine.MonoBehaviour
     {
         this.onCompleteSpin = on_CompleteSpin;
         targetPos = targetPosition;
-        base.transform.DORotate(-new UnityEngine.Vector3(0,0,359), 1000, DG.Tweening.RotateMode.WorldAxisAdd).SetSpeedBased().SetRelative().SetLoops(5).SetEase(DG.Tweening.Ease.Linear).OnComplete(new DG.Tweening.TweenCallback(CompletedLoops));
+        base.transform.DORotate(-new UnityEngine.Vector3(0,0,359), 1000, DG.Tweening.RotateMode.WorldAxisAdd).SetSpeedBased().SetRelative().SetLoops(5).SetEase(DG.Tweening.Ease.Linear).OnComplete(CompletedLoops);
     }
     void CompletedLoops()
     {

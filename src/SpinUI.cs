@@ -53,7 +53,7 @@ public class SpinUI : UnityEngine.MonoBehaviour
         this.after_spin_action = null;
         index.InitSpinIndex();
         this.spin_button.gameObject.SetActive(true);
-        this.after_spin_action = (UnityEngine.Events.UnityAction<int>)System.Delegate.Combine(this.after_spin_action, afterSpin);
+        this.after_spin_action += afterSpin;
         base.gameObject.SetActive(true);
     }
 }

@@ -135,7 +135,7 @@ public class TestQuestions : MonoBehaviour
 	{
 		float finalWidth = 0.0f, finalHeight = 0.0f;
 
-		float widthToHeightRatio = (float)questionImage.texture.width / (float)questionImage.texture.height;
+		float widthToHeightRatio = (float)questionImage.texture.width / questionImage.texture.height;
 		
 		finalHeight = bounds.height;
 		finalWidth = finalHeight * widthToHeightRatio;
