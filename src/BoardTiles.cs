@@ -100,29 +100,29 @@ public class BoardTiles : MonoBehaviour {
         {
             tiles[i].SetIdOfTile(i);
         }
-        int[] aux = new int[tiles.Length - 3];
+        int[] spots = new int[tiles.Length - 3];
         //Generate an array with all possible numbers for the spots on the board
         for (int i = 0; i < tiles.Length - 3; i++)
         {
-            aux[i] = i + 1;
+            spots[i] = i + 1;
         }
         //Shuffle generated array
-        ShuffleArray(ref aux);
+        ShuffleArray(ref spots);
 
         //Put gold point tiles in spots where the lowest number is and the highest number is
-        int highestGoldpoint = aux[0];
-        int lowestGoldpoint = aux[0];
+        int highestGoldpoint = spots[0];
+        int lowestGoldpoint = spots[0];
         for (int i = 0; i < goldPoint_tiles_num; i++)
         {
-            if (highestGoldpoint < aux[i])
+            if (highestGoldpoint < spots[i])
             {
-                highestGoldpoint = aux[i];
+                highestGoldpoint = spots[i];
             }
-            if (lowestGoldpoint > aux[i])
+            if (lowestGoldpoint > spots[i])
             {
-                lowestGoldpoint = aux[i];
+                lowestGoldpoint = spots[i];
             }
-            tiles[aux[i]].AddTileType(Enumerations.eTileType.goldPointTile);
+            tiles[spots[i]].AddTileType(Enumerations.eTileType.goldPointTile);
         }
         //Modify low spot to be tile with both type of event (goldpoint and action event)
         tiles[lowestGoldpoint].AddTileType(Enumerations.eTileType.eventTile);
@@ -132,7 +132,7 @@ public class BoardTiles : MonoBehaviour {
         // Fill other spots with action event tiles
         for (int i = goldPoint_tiles_num; i < goldPoint_tiles_num + event_tiles_num - bothTypes_tiles_num; i++)
         {
-            tiles[aux[i]].AddTileType(Enumerations.eTileType.eventTile);
+            tiles[spots[i]].AddTileType(Enumerations.eTileType.eventTile);
         }
     }
 

@@ -21,15 +21,15 @@ public class ChoosePlayerUI : MonoBehaviour {
 
         List<Enumerations.eCharacter> c_list = Game.Manager.GetCharacterList();
         for (int i = 0; i < c_list.Count; ++i) {
-            int a = 0;
+            int buttonIndex = 0;
             switch (c_list[i]) {
-                case Enumerations.eCharacter.Kelly: a = 0; break;
-                case Enumerations.eCharacter.Spooky: a = 1; break;
-                case Enumerations.eCharacter.SilverHorse: a = 2; break;
+                case Enumerations.eCharacter.Kelly: buttonIndex = 0; break;
+                case Enumerations.eCharacter.Spooky: buttonIndex = 1; break;
+                case Enumerations.eCharacter.SilverHorse: buttonIndex = 2; break;
                 default: continue;
             }
-            if (a < buttons.Count) {
-                buttons[a].SetActive(true);
+            if (buttonIndex < buttons.Count) {
+                buttons[buttonIndex].SetActive(true);
             }
         }
 

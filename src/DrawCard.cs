@@ -44,7 +44,7 @@ public class DrawCard : MonoBehaviour {
         if (questions)
             Game.Manager.questions_manager.ShowAQuestion();
         else
-            Game.Manager.eventCards_manager.DrawAnAventCard();
+            Game.Manager.eventCards_manager.DrawAnEventCard();
         transform.position = initPosition;
         transform.eulerAngles = initRotation;
         transform.localScale = initScale;

@@ -1,6 +1,6 @@
 /*
  * Owns the event deck and takes each drawn card through the turn. The constructor builds the deck
- * and shows its size. DrawAnAventCard moves a random card into curEvent and shows it.
+ * and shows its size. DrawAnEventCard moves a random card into curEvent and shows it.
  * StartEventPhase then checks whether the card is playable, lets a Spooky pawn try to stop a bad
  * card, opens the spinner if the card needs a spin and activates it. Every path ends the player's
  * turn. StartEventPhase needs a prior draw, since curEvent is only set there.
@@ -105,7 +105,7 @@ public class EventCardsManager
 
     #region MainFunctions
 
-    public void DrawAnAventCard()
+    public void DrawAnEventCard()
     {
         // With an empty deck the turn ends at once and an error is logged, with no card drawn.
         if(eventCards_list.Count == 0)

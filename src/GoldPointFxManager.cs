@@ -22,8 +22,8 @@ public class GoldPointFxManager : MonoBehaviour {
 
     public void GotGoldPointFx(Vector3 fromPosition) {
 
-        MoveThenDie go = Instantiate(goldPointParticle, fromPosition, Quaternion.identity).GetComponent<MoveThenDie>();
-        go.MoveTo(target.transform.position, 0.5f, HighlightGoldPointNumber);
+        MoveThenDie goldPoint = Instantiate(goldPointParticle, fromPosition, Quaternion.identity).GetComponent<MoveThenDie>();
+        goldPoint.MoveTo(target.transform.position, 0.5f, HighlightGoldPointNumber);
 
     }
 

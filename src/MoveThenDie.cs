@@ -7,11 +7,11 @@ using DG.Tweening;
  */
 public class MoveThenDie : MonoBehaviour 
 {
-	Action callBeforDie;
+	Action callBeforeDie;
 	
 	public void MoveTo(Vector3 toPosition, float duration,Action before_die_callback)
 	{
-		callBeforDie = before_die_callback;
+		callBeforeDie = before_die_callback;
 		transform.DOMove(toPosition, duration)
 			.OnComplete(FinishedMoving);
 	}
@@ -19,9 +19,9 @@ public class MoveThenDie : MonoBehaviour
 	void FinishedMoving()
 	{
 		//Does specific die code if any before being destroyed
-		if (callBeforDie != null)
+		if (callBeforeDie != null)
 		{
-			callBeforDie();
+			callBeforeDie();
 		}
 		
 		//Destroy this object

@@ -91,12 +91,12 @@ public class PawnUiCard : UnityEngine.MonoBehaviour, UnityEngine.EventSystems.IP
 
     public void FixRotationAndPosition(UnityEngine.GameObject target)
     {
-        UnityEngine.Vector3 vector = target.transform.position - base.transform.position;
-        float num = 90f + UnityEngine.Mathf.Atan2(vector.y, vector.x) * 57.29578f;
-        base.transform.rotation = UnityEngine.Quaternion.AngleAxis(num, UnityEngine.Vector3.forward);
+        UnityEngine.Vector3 direction = target.transform.position - base.transform.position;
+        float angle = 90f + UnityEngine.Mathf.Atan2(direction.y, direction.x) * 57.29578f;
+        base.transform.rotation = UnityEngine.Quaternion.AngleAxis(angle, UnityEngine.Vector3.forward);
         this.fixed_rotation = base.transform.eulerAngles;
         this.onHover_position = base.transform.localPosition + new UnityEngine.Vector3(0f, 50f, 0f);
-        base.transform.localPosition -= new UnityEngine.Vector3(0f, UnityEngine.Mathf.Abs(num * 2f), 0f);
+        base.transform.localPosition -= new UnityEngine.Vector3(0f, UnityEngine.Mathf.Abs(angle * 2f), 0f);
         this.fixed_position = base.transform.localPosition;
     }
 

@@ -18,32 +18,32 @@ public class PawnsUI : UnityEngine.MonoBehaviour
         this.token.SetActive(false);
         this.character_dictionary = new System.Collections.Generic.Dictionary<Enumerations.eCharacter, int>();
         System.Collections.Generic.List<Enumerations.eCharacter> characterList = Game.Manager.GetCharacterList();
-        System.Collections.Generic.List<Enumerations.eCharacter> list = new System.Collections.Generic.List<Enumerations.eCharacter>();
-        list = new System.Collections.Generic.List<Enumerations.eCharacter>();
-        list.Add(Enumerations.eCharacter.SilverHorse);
-        list.Add(Enumerations.eCharacter.Spooky);
-        list.Add(Enumerations.eCharacter.Scott);
-        list.Add(Enumerations.eCharacter.Kelly);
-        for (int i = list.Count - 1; i >= 0; i--)
+        System.Collections.Generic.List<Enumerations.eCharacter> allCharacters = new System.Collections.Generic.List<Enumerations.eCharacter>();
+        allCharacters = new System.Collections.Generic.List<Enumerations.eCharacter>();
+        allCharacters.Add(Enumerations.eCharacter.SilverHorse);
+        allCharacters.Add(Enumerations.eCharacter.Spooky);
+        allCharacters.Add(Enumerations.eCharacter.Scott);
+        allCharacters.Add(Enumerations.eCharacter.Kelly);
+        for (int i = allCharacters.Count - 1; i >= 0; i--)
         {
-            bool flag = false;
+            bool inGame = false;
             for (int j = 0; j < characterList.Count; j++)
             {
-                if (characterList[j] == list[i])
+                if (characterList[j] == allCharacters[i])
                 {
-                    flag = true;
+                    inGame = true;
                 }
             }
-            if (!flag)
+            if (!inGame)
             {
-                list.RemoveAt(i);
+                allCharacters.RemoveAt(i);
                 this.player_icons[i].gameObject.SetActive(false);
                 this.player_icons.RemoveAt(i);
             }
         }
-        for (int k = 0; k < list.Count; k++)
+        for (int k = 0; k < allCharacters.Count; k++)
         {
-            this.character_dictionary.Add(list[k], k);
+            this.character_dictionary.Add(allCharacters[k], k);
         }
         this.ArrangeCardsInSpace();
         this.InitTokenPosition();
@@ -51,11 +51,11 @@ public class PawnsUI : UnityEngine.MonoBehaviour
 
     private void ArrangeCardsInSpace()
     {
-        float num = this.cardSpace * this.player_icons.Count;
-        UnityEngine.Vector3 a = new UnityEngine.Vector3(-num / 2f + this.cardSpace / 2f, 0f, 0f);
+        float totalWidth = this.cardSpace * this.player_icons.Count;
+        UnityEngine.Vector3 firstPosition = new UnityEngine.Vector3(-totalWidth / 2f + this.cardSpace / 2f, 0f, 0f);
         for (int i = 0; i < this.player_icons.Count; i++)
         {
-            this.player_icons[i].transform.localPosition = a + new UnityEngine.Vector3(this.cardSpace * i, 0f, 0f);
+            this.player_icons[i].transform.localPosition = firstPosition + new UnityEngine.Vector3(this.cardSpace * i, 0f, 0f);
             this.player_icons[i].FixRotationAndPosition(this.target);
             this.player_icons[i].StartGlowCard(false);
         }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class PlayerSelectionUI : UIScreen {
 
     private Dictionary<Enumerations.eCharacter, bool> characters_ingame;
-    private Enumerations.eDifficulty choosen_difficulty;
+    private Enumerations.eDifficulty chosen_difficulty;
 
     public List<GenericButton> difficultyButtons; 
 
@@ -18,11 +18,11 @@ public class PlayerSelectionUI : UIScreen {
 
         this.UnhighlightDiffBtns();
         difficultyButtons[0].HighlightButton();
-        choosen_difficulty = Enumerations.eDifficulty.easy;
+        chosen_difficulty = Enumerations.eDifficulty.easy;
     }
 
     public void DifficultyBtnClicked(DifficultyBtn difficultyBtn) {
-        choosen_difficulty = difficultyBtn.difficulty;
+        chosen_difficulty = difficultyBtn.difficulty;
         this.UnhighlightDiffBtns();
 
         difficultyBtn.HighlightButton();
@@ -38,7 +38,7 @@ public class PlayerSelectionUI : UIScreen {
 
     public void StartGameBtnClicked() {
 
-        Game.Manager.DifficultyChosen(choosen_difficulty);
+        Game.Manager.DifficultyChosen(chosen_difficulty);
 
         List<Enumerations.eCharacter> chars = new List<Enumerations.eCharacter>();
 

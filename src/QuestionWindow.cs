@@ -88,18 +88,18 @@ public class QuestionWindow : UnityEngine.MonoBehaviour
 
     private void ResizeRawImageTexture()
     {
-        float num = 0f;
-        float num2 = 0f;
-        float num3 = (float)this.questionImage.texture.width / this.questionImage.texture.height;
-        num2 = this.bounds.height;
-        num = num2 * num3;
-        if (num > this.bounds.width)
+        float finalWidth = 0f;
+        float finalHeight = 0f;
+        float widthToHeightRatio = (float)this.questionImage.texture.width / this.questionImage.texture.height;
+        finalHeight = this.bounds.height;
+        finalWidth = finalHeight * widthToHeightRatio;
+        if (finalWidth > this.bounds.width)
         {
-            num = this.bounds.width;
-            num2 = num / num3;
+            finalWidth = this.bounds.width;
+            finalHeight = finalWidth / widthToHeightRatio;
         }
-        this.questionImage.rectTransform.SetSizeWithCurrentAnchors(UnityEngine.RectTransform.Axis.Horizontal, num);
-        this.questionImage.rectTransform.SetSizeWithCurrentAnchors(UnityEngine.RectTransform.Axis.Vertical, num2);
+        this.questionImage.rectTransform.SetSizeWithCurrentAnchors(UnityEngine.RectTransform.Axis.Horizontal, finalWidth);
+        this.questionImage.rectTransform.SetSizeWithCurrentAnchors(UnityEngine.RectTransform.Axis.Vertical, finalHeight);
     }
 
     private void UpdateButtons(AnswerData[] answers)

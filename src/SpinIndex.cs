@@ -8,7 +8,7 @@ public class SpinIndex : UnityEngine.MonoBehaviour
     {
         this.transform.eulerAngles = UnityEngine.Vector3.zero;
     }
-    public void SpinerIndexSpin(UnityEngine.Vector3 targetPosition, UnityEngine.Events.UnityAction on_CompleteSpin)
+    public void SpinnerIndexSpin(UnityEngine.Vector3 targetPosition, UnityEngine.Events.UnityAction on_CompleteSpin)
     {
         this.onCompleteSpin = on_CompleteSpin;
         targetPos = targetPosition;

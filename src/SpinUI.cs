@@ -26,7 +26,7 @@ public class SpinUI : UnityEngine.MonoBehaviour
         spin_result = UnityEngine.Random.Range(1, 7);
         spinned = true;
         this.spin_button.gameObject.SetActive(false);
-        index.SpinerIndexSpin(results[spin_result-1].GetComponent<UnityEngine.RectTransform>().eulerAngles, SpinAnimFinished);
+        index.SpinnerIndexSpin(results[spin_result-1].GetComponent<UnityEngine.RectTransform>().eulerAngles, SpinAnimFinished);
 
     }
 

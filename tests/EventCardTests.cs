@@ -134,7 +134,7 @@ public class EventCardTests : HostTest
         HashSet<EventCard> drawn = new HashSet<EventCard>();
         for (int i = 0; i < 25; i++)
         {
-            Deck.DrawAnAventCard();
+            Deck.DrawAnEventCard();
             Assert.True(drawn.Add((EventCard)CurrentCard.GetValue(Deck)));
         }
         Assert.Equal("0", Text("Counters/Events"));
@@ -144,7 +144,7 @@ public class EventCardTests : HostTest
         Get<Tile>("tile (" + eventTile + ")").AddTileType(Enumerations.eTileType.eventTile);
         Assert.Equal(1f, Get<SpriteRenderer>("tile (" + eventTile + ")/EventSprite").color.a);
         Assert.Equal(13, drawn.Count(c => c.IsPositiveEvent()));
-        Deck.DrawAnAventCard();
+        Deck.DrawAnEventCard();
         Assert.Contains("[error] There are no cards in the event list", log);
     }
 }
