@@ -92,7 +92,7 @@ public class PawnUiCard : UnityEngine.MonoBehaviour, UnityEngine.EventSystems.IP
     public void FixRotationAndPosition(UnityEngine.GameObject target)
     {
         UnityEngine.Vector3 direction = target.transform.position - base.transform.position;
-        float angle = 90f + UnityEngine.Mathf.Atan2(direction.y, direction.x) * 57.29578f;
+        float angle = 90f + UnityEngine.Mathf.Atan2(direction.y, direction.x) * UnityEngine.Mathf.Rad2Deg;
         base.transform.rotation = UnityEngine.Quaternion.AngleAxis(angle, UnityEngine.Vector3.forward);
         this.fixed_rotation = base.transform.eulerAngles;
         this.onHover_position = base.transform.localPosition + new UnityEngine.Vector3(0f, 50f, 0f);

@@ -46,7 +46,7 @@ public class TestQuestions : MonoBehaviour
 				lesson--;
 				if(lesson < 1)
 				{
-				lesson = 14;
+				lesson = max_lesson;
 				}
 
 				LoadLesson();
@@ -57,7 +57,7 @@ public class TestQuestions : MonoBehaviour
 			{
 				lesson++;
 				
-				if(lesson > 14)
+				if(lesson > max_lesson)
 				{
 					lesson = 1;
 				}
