@@ -17,7 +17,6 @@ public class CameraSize : MonoBehaviour {
     void UpdateCameraSize() {
         curCamAspect = mainCamera.aspect;
         float pixelsToUnits = 0.005f;
-        float desiredRatio = targetWidth / targetHeight;
         //resize orthographic camera
         mainCamera.orthographicSize = targetHeight * pixelsToUnits;
     }

@@ -73,7 +73,6 @@ public class GameEndWindow : MonoBehaviour {
 
         playerStats.text = text;
 
-        text = string.Empty;
         text = Game.Manager.text_data_controller.GetLocalizedValue("end_window_mvpPlayers") + ": ";
         text += mvps[0].characterName.ToString();
         mvp_portraits[mvps[0].characterName].SetActive(true);

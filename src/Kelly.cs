@@ -42,6 +42,6 @@ public class Kelly : CharacterBehaviour
 
 	public bool IsAbilityActive ()
 	{
-		{ return is_ability_on; }
+		return is_ability_on;
 	}
 	}

@@ -19,7 +19,6 @@ public class PawnsUI : UnityEngine.MonoBehaviour
         this.character_dictionary = new System.Collections.Generic.Dictionary<Enumerations.eCharacter, int>();
         System.Collections.Generic.List<Enumerations.eCharacter> characterList = Game.Manager.GetCharacterList();
         System.Collections.Generic.List<Enumerations.eCharacter> allCharacters = new System.Collections.Generic.List<Enumerations.eCharacter>();
-        allCharacters = new System.Collections.Generic.List<Enumerations.eCharacter>();
         allCharacters.Add(Enumerations.eCharacter.SilverHorse);
         allCharacters.Add(Enumerations.eCharacter.Spooky);
         allCharacters.Add(Enumerations.eCharacter.Scott);

@@ -71,7 +71,7 @@ public class RatCurse : EventCard
                 for (int i = 0; i < affectedCharacters.Count; i++)
                 {
                     character = Game.Manager.pawn_manager.GetSpecificCharacter(affectedCharacters[i]);
-                    if (character != null && character != null && character.is_rat)
+                    if (character != null && character.is_rat)
                     {
                         Game.Manager.ui_manager.simple_message.ShowMessage(Game.Manager.text_data_controller.GetLocalizedValue("messagePopUp_arleadyRats"), notPlayable_callback);
                         return;

@@ -163,10 +163,8 @@ public class TestQuestions : MonoBehaviour
 
 	 public void AnswerClicked(AnswerData answer)
 	{
-		{
-			is_correct = answer.is_correct;
-			ShowCorrectAnswer(answer);
-		}
+		is_correct = answer.is_correct;
+		ShowCorrectAnswer(answer);
 	}
 	
 	void ShowCorrectAnswer(AnswerData answer)
@@ -192,7 +190,7 @@ public class TestQuestions : MonoBehaviour
 	IEnumerator ILoadQuestions()
 	{
 		//Set our base string for file name, localized so we can have alternate languages for each question.
-		string fileName = "lesson" + (lesson).ToString() + "_en.txt" ;
+		string fileName = "lesson" + lesson.ToString() + "_en.txt" ;
 		
 		//Clear our current data_as_json. This is what we will store our data in when we convert the text file to text.
 		dataAsJson = string.Empty;
@@ -238,9 +236,7 @@ public class TestQuestions : MonoBehaviour
 	
 	void LoadLesson()
 	{
-		{
-			StartCoroutine("ILoadQuestions");
-		}
+		StartCoroutine("ILoadQuestions");
 	}
 
 	void ShowQuestion()

@@ -13,7 +13,6 @@ using System.Collections;
 
 using System.Collections.Generic;
 using UnityEngine;
-using System.IO;
 
 public class TextDataController : MonoBehaviour
 {
@@ -52,7 +51,7 @@ public class TextDataController : MonoBehaviour
 		data_loaded = false;
 		
 		//Set our base string for file name, localized so we can have alternate languages for each question.
-		string fileName = "lesson" + (Game.Manager.GetSelectedLesson()).ToString() + Game.Manager.language.ToString() + ".txt" ;
+		string fileName = "lesson" + Game.Manager.GetSelectedLesson().ToString() + Game.Manager.language.ToString() + ".txt" ;
 		
 		//Clear our current data_as_json. This is what we will store our data in when we convert the text file to text.
 		dataAsJson = string.Empty;
@@ -107,7 +106,6 @@ public class TextDataController : MonoBehaviour
 		
 		//Create a file path variable
 		string filePath = fileName;
-         Path.Combine("Text", fileName);
 		
 		//If the directory has special characters (a url)
 		if (filePath.Contains("://"))

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using C = Enumerations.eCharacter;
 
-// The rules the jobs rest on: saving lessons, best players, the board's ends, Kelly's zone, events.
+// The rules the game rests on: saving lessons, best players, the board's ends, Kelly's zone, events.
 public class RuleTests : HostTest
 {
     [Fact]
